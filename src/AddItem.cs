@@ -45,7 +45,6 @@ public class AddItem : MonoBehaviour {
         itemPrefab.GetComponent<ItemLoading>().Number = itemDB.ItemDatalist.Count;
         itemDB.ItemDatalist.Add(new ItemDB.ItemData());
         NumberOfItemText.text            = list.ActiveItemList.Count.ToString("0");
-        pageManager.SetText              (pageManager.MaxPage);
         // This must be set before the new item's Start runs, so EditWords.Start opens edit mode.
         itemPrefab.GetComponent<EditWords>().isEditing    = true;
    
@@ -57,6 +56,7 @@ public class AddItem : MonoBehaviour {
         // only while the target list holds every word.
         list.TargetItemList.Add(list.TargetItemList.Count);
         list.ActiveItemList.Add(list.TargetItemList.Count - 1);
+        pageManager.SetText              (pageManager.MaxPage);
 
         //增加日誌數量
         studyLogData.LogDatalist[studyLogData.LogDatalist.Count - 1].DailyWordOfNumber ++;

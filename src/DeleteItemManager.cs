@@ -61,7 +61,7 @@ public class DeleteItemManager : MonoBehaviour {
 
         // A target count that is a multiple of MaxItem means the last page has emptied. If the
         // current page no longer exists, the view moves back to the new last page.
-        if( list.TargetItemList.Count % pageManager.MaxItem == 0 && pageManager.Page > 1) {
+        if( list.TargetItemList.Count % pageManager.MaxItem == 0 && pageManager.MaxPage > 1) {
             Debug.Log("page--");
             pageManager.MaxPage--;
             if( pageManager.Page > pageManager.MaxPage) {

@@ -41,6 +41,7 @@ public class Question : MonoBehaviour
     public int State;
     public int RandomNumber;
     int i;
+    int Combo;//目前連續答對數
 
     /// <summary>
     /// The box is reloaded before SetQuestion so the first draw uses the current wrong-answer
@@ -49,6 +50,7 @@ public class Question : MonoBehaviour
     void OnEnable()
     {
         endGameSettlement.SettlementClear();
+        Combo = 0;
         sDraw.LoadingRandomBox();
         NumberOfQuestion = 1;
         if (GameMode.Mode == 1)//闖關模式
@@ -158,6 +160,11 @@ public class Question : MonoBehaviour
     {
         Instantiate(isTureSign[0], father);
         endGameSettlement.TrueAnswer += 1;
+        Combo++;//最高Combo為本回合最長的連續答對
+        if (Combo > endGameSettlement.HighestCombo)
+        {
+            endGameSettlement.HighestCombo = Combo;
+        }
         if (LanguageMode.Mode == 1)//中文
         {
             if (GameMode.Mode == 1)
@@ -208,6 +215,7 @@ public class Question : MonoBehaviour
     {
         Instantiate(isTureSign[1], father);
         endGameSettlement.FalseAnswer += 1;
+        Combo = 0;
         if (LanguageMode.Mode == 1)//中文
         {
             if (GameMode.Mode == 1)

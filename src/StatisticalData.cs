@@ -134,7 +134,6 @@ public class StatisticalData : MonoBehaviour
 
         //清log
         studyLogData.LogDatalist.Clear();
-        loglist.ActiveItemList.Clear();
         studyLogData.LogDatalist.Add(new StudyLogData.LogData());
 
         studyLogData.LogDatalist[studyLogData.LogDatalist.Count - 1].Year = System.DateTime.Now.Year;
