@@ -178,7 +178,7 @@ public class JobTests
         var screen = game.Do("slide Menu/NumberOfWords 30", "show");
         Assert.Contains("Menu/NumberOfWords slider 9 (1..9)\nMenu/NumberOfWords/Count: 45題", screen);
 
-        using var many = new Game(101);
+        using var many = new Game(106);
         Assert.Contains("slider 20 (1..20)\nMenu/NumberOfWords/Count: 100題", many.Do("slide Menu/NumberOfWords 25", "show"));
 
         using var few = new Game(9);
@@ -206,6 +206,9 @@ public class JobTests
         screen = game.Do("click Menu ReStartGame", "show");
         Assert.Contains("inGame/Block: 按空白鍵開始", screen);
         Assert.DoesNotContain("End/", screen);
+        n = 0;
+        game.Play(5, w => ++n == 1 ? w.ChineseWord[0] : "錯");
+        Assert.Matches("End/Right: 答對題數 1\n(.*\n){4}End/Combo: 最高Combo 1\n", game.Show());
         screen = game.Do("click Menu CloseGame", "show");
         Assert.Contains("Menu/GameMode", screen);
         Assert.DoesNotContain("inGame", screen);
