@@ -26,7 +26,7 @@ namespace UnityEngine
         /// <summary>Takes effect at the end of the frame, or after t seconds of frame time.</summary>
         public static void Destroy(Object obj, float t = 0f)
         {
-            Engine.Destroy(obj is Component c ? c.gameObject : (GameObject)obj, t);
+            Engine.Destroy((GameObject)obj, t);
         }
 
         internal Object Copy()
@@ -124,11 +124,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool awoken;
         internal bool started;
@@ -244,7 +240,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Space = 32,
         A = 97,
         S = 115,
@@ -295,7 +290,6 @@ namespace UnityEngine
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
         public IReadOnlyDictionary<string, bool> parameters => bools;
 
         internal override void Cloned()
