@@ -65,8 +65,11 @@ public class Scene
         Go("clearData", null).AddComponent<clearData>().itemDB = itemDB;
         var deleter = Go("DeleteItemManager", null).AddComponent<DeleteItemManager>();
 
-        // Title background
-        var title = Go("Title", null);
+        // Menu
+        var menu = Go("Menu", null);
+        var panels = menu.AddComponent<PanelManager>();
+        // Title background, shown with the menu
+        var title = Go("Title", menu);
         var loadingData = title.AddComponent<LoadingData>();
         loadingData.itemDB = itemDB;
         loadingData.list = list;
@@ -91,9 +94,6 @@ public class Scene
         generator.gtext = word;
         generator.father = Go("Words", title).transform;
 
-        // Menu
-        var menu = Go("Menu", null);
-        var panels = menu.AddComponent<PanelManager>();
         var languageMode = Switch(menu, "LanguageMode", "英翻中", "中翻英");
         var gameMode = Switch(menu, "GameMode", "闖關", "練習");
         draw.itemDB = itemDB;
@@ -248,7 +248,8 @@ public class Scene
         panels.sStatisticalData = statisticalData;
         panels.ContentTransform = content;
         panels.GameMode = gameMode;
-        panels.draw = draw;
+        // CloseDataBase refills this box, so the title draws from the changed word list.
+        panels.draw = titleDraw;
         panels.loading = loading;
         panels.slider = slider;
         panels.itemDB = itemDB;

@@ -307,7 +307,7 @@ public class JobTests
     {
         using var game = new Game(10);
         game.Do("frames 70");
-        var words = Host.Find("Title/Words").transform;
+        var words = Host.Find("Menu/Title/Words").transform;
         var word = words.GetChild(0);
         float y = word.localPosition.y;
         game.Do("frames 5");
@@ -316,7 +316,7 @@ public class JobTests
         game.Do("frames 150");
         Assert.DoesNotContain(word, Enumerable.Range(0, words.childCount).Select(words.GetChild));
 
-        var background = Host.Find("Title/Background").transform;
+        var background = Host.Find("Menu/Title/Background").transform;
         var xs = Enumerable.Range(0, 110).Select(_ => { game.Do("frames 1"); return background.position.x; }).ToList();
         Assert.Contains(xs.Zip(xs.Skip(1)), p => p.Second > p.First);
         Assert.InRange(xs.Min(), -10.5f, 0f);
