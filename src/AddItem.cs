@@ -27,7 +27,7 @@ public class AddItem : MonoBehaviour {
     /// </summary>
     public void AddItemFunction() {
         //若目前位於最大的Page且最大的Page已經到最大數量，就新增一個Page
-        if( itemDB.ItemDatalist.Count - (pageManager.MaxPage - 1) * pageManager.MaxItem
+        if( list.TargetItemList.Count - (pageManager.MaxPage - 1) * pageManager.MaxItem
             == pageManager.MaxItem ) {
             pageManager.MaxPage ++;
             pageManager.ClearActiveItem();
@@ -44,7 +44,6 @@ public class AddItem : MonoBehaviour {
         // Number is set before the Add, so it equals the index the new entry will get.
         itemPrefab.GetComponent<ItemLoading>().Number = itemDB.ItemDatalist.Count;
         itemDB.ItemDatalist.Add(new ItemDB.ItemData());
-        NumberOfItemText.text            = list.ActiveItemList.Count.ToString("0");
         // This must be set before the new item's Start runs, so EditWords.Start opens edit mode.
         itemPrefab.GetComponent<EditWords>().isEditing    = true;
    
@@ -52,10 +51,10 @@ public class AddItem : MonoBehaviour {
         itemDB.ItemDatalist[itemDB.ItemDatalist.Count - 1].EnglishWord      = "";
         itemDB.ItemDatalist[itemDB.ItemDatalist.Count - 1].ChineseWord[0]   = "";
         
-        // The new target value equals the old target count, which matches the new word's index
-        // only while the target list holds every word.
-        list.TargetItemList.Add(list.TargetItemList.Count);
-        list.ActiveItemList.Add(list.TargetItemList.Count - 1);
+        // The new word is the last in the database, also while a search filters the target list.
+        list.TargetItemList.Add(itemDB.ItemDatalist.Count - 1);
+        list.ActiveItemList.Add(itemDB.ItemDatalist.Count - 1);
+        NumberOfItemText.text            = list.ActiveItemList.Count.ToString("0");
         pageManager.SetText              (pageManager.MaxPage);
 
         //增加日誌數量

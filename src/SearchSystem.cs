@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using System.Text.RegularExpressions;
 
 /// <summary>
-/// Searches the word database a batch per frame and fills a paged list; each Check call clears the
-/// previous results before loading.
+/// Searches the word database a batch per frame and fills a paged list; a new run stops the one before it,
+/// and each Check call clears the previous results before loading.
 /// </summary>
 public class SearchSystem : MonoBehaviour
 {
@@ -37,10 +37,12 @@ public class SearchSystem : MonoBehaviour
     {
         if(input.text != "" && MarkAcrive == false)
         {
+            StopAllCoroutines();
             StartCoroutine(Check(input,true,false));
         }
         else if(MarkAcrive)
         {
+            StopAllCoroutines();
             StartCoroutine(Check(input,true,true));
         }
     }
@@ -49,10 +51,12 @@ public class SearchSystem : MonoBehaviour
     {
         if(input.text == "" &&MarkAcrive == false)
         {
+            StopAllCoroutines();
             StartCoroutine(Check(input,false,false));
         }
         else if((input.text == "" && MarkAcrive))
         {
+            StopAllCoroutines();
             StartCoroutine(Check(input,false,true));
         }
     }
@@ -246,6 +250,7 @@ public class SearchSystem : MonoBehaviour
     {
         MarkSignTransform.localPosition = new Vector3(0+120,0+70,0);
         MarkAcrive =  true;
+        StopAllCoroutines();
         if(inputField.text == "")
             {
                 StartCoroutine(Check(inputField,false,true));
@@ -264,6 +269,7 @@ public class SearchSystem : MonoBehaviour
     {
         MarkSignTransform.localPosition = new Vector3(0+0,0+70,0);
         MarkAcrive =  false;
+        StopAllCoroutines();
         if(inputField.text == "")
             {
                 StartCoroutine(Check(inputField,false,false));

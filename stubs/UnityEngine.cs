@@ -136,6 +136,11 @@ namespace UnityEngine
             if (routine.MoveNext()) routines.Add(routine);
         }
 
+        public void StopAllCoroutines()
+        {
+            routines.Clear();
+        }
+
         internal override void Cloned()
         {
             awoken = started = false;

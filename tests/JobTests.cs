@@ -74,6 +74,11 @@ public class JobTests
         screen = game.Do("key LeftControl A", "show");
         Assert.Contains("DataBase/Page: 2/2\nDataBase/Count: 單字數量:12/目標單字:12", screen);
         Assert.Contains("DataBase/Content/1/Edit/English []", screen);
+
+        using var found = new Game(23);
+        screen = found.Do("click Menu OpenDataBase", "type DataBase/Search word", "enter DataBase/Search", "click DataBase AddItemFunction", "show");
+        Assert.Contains("DataBase/Page: 2/2\nDataBase/Count: 單字數量:24/目標單字:11", screen);
+        Assert.Contains("DataBase/Content/0/Number: 24\n", found.Do("click DataBase NextPage", "click DataBase NextPage", "show"));
     }
 
     [Fact]
@@ -140,6 +145,10 @@ public class JobTests
         var screen = game.Do("type DataBase/Search 123", "enter DataBase/Search", "show");
         Assert.Contains("DataBase/NotFound: 找不到單字", screen);
         Assert.Contains("目標單字:0", screen);
+
+        using var many = new Game(250, w => w.ForEach(x => x.isMark = x.Number % 3 == 0));
+        screen = many.Do("click Menu OpenDataBase", "frames 5", "type DataBase/Search word", "enter DataBase/Search", "click DataBase SetMark", "frames 5", "show");
+        Assert.Contains("DataBase/Page: 1/8\nDataBase/Count: 單字數量:250/目標單字:79", screen);
     }
 
     [Fact]
