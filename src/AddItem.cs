@@ -62,10 +62,10 @@ public class AddItem : MonoBehaviour {
         studyLogData.LogDatalist[studyLogData.LogDatalist.Count - 1].WordOfNumber = itemDB.ItemDatalist.Count;
 
         //寫回
-        string jason = JsonUtility.ToJson(studyLogData);
-        File.WriteAllText(Application.dataPath + "/studyLogData.json", jason);
-        string jason2 = JsonUtility.ToJson(itemDB);
-        File.WriteAllText(Application.dataPath + "/ItemData.json", jason2);
+        string json = JsonUtility.ToJson(studyLogData);
+        File.WriteAllText(Application.dataPath + "/studyLogData.json", json);
+        string json2 = JsonUtility.ToJson(itemDB);
+        File.WriteAllText(Application.dataPath + "/ItemData.json", json2);
         
         StartCoroutine(SetScrollbar());
     }

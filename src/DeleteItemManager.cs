@@ -14,11 +14,11 @@ public class DeleteItemManager : MonoBehaviour {
     public Transform        ContentTransform;
     public Text             NumberOfItemText;
     private int i;
-    private int tempi;
+    private int targetIndex;
     public void Delete(int Number){
         // The position in the target list is taken before removal, because the later loops shift
         // the entries after it.
-        tempi = findIndex(Number, list.TargetItemList);
+        targetIndex = findIndex(Number, list.TargetItemList);
         
         itemDB.ItemDatalist.RemoveAt(Number);
         list.TargetItemList.Remove(Number);
@@ -32,7 +32,7 @@ public class DeleteItemManager : MonoBehaviour {
 
         // Child index is the target position minus the page offset. The loop starts one past the
         // deleted row and runs to Count+1 because that destroyed row is still a child this frame.
-        for( i = tempi + 1 - (pageManager.Page - 1) * pageManager.MaxItem; i < list.ActiveItemList.Count + 1 ; i++ ){
+        for( i = targetIndex + 1 - (pageManager.Page - 1) * pageManager.MaxItem; i < list.ActiveItemList.Count + 1 ; i++ ){
             Debug.Log(i);
             ContentTransform.GetChild(i) . GetComponent<ItemLoading>().Number --;
             ContentTransform.GetChild(i) . GetComponent<EditWords>().Number --;
@@ -41,11 +41,11 @@ public class DeleteItemManager : MonoBehaviour {
  
         // Target values after the deleted position refer to shifted indices, so each one drops by
         // one.
-        for( i = tempi; i < list.TargetItemList.Count; i++ ){
+        for( i = targetIndex; i < list.TargetItemList.Count; i++ ){
             list.TargetItemList[i] = list.TargetItemList[i] - 1;
         }
 
-        for( i = tempi - (pageManager.Page - 1) * pageManager.MaxItem; i < list.ActiveItemList.Count; i++ ){
+        for( i = targetIndex - (pageManager.Page - 1) * pageManager.MaxItem; i < list.ActiveItemList.Count; i++ ){
             list.ActiveItemList[i] = list.ActiveItemList[i] - 1;
         }
 
@@ -71,15 +71,15 @@ public class DeleteItemManager : MonoBehaviour {
             pageManager.SetText(pageManager.Page);
         } 
 
-        string jason = JsonUtility.ToJson(itemDB);
-        File.WriteAllText(Application.dataPath + "/ItemData.json", jason);
+        string json = JsonUtility.ToJson(itemDB);
+        File.WriteAllText(Application.dataPath + "/ItemData.json", json);
         
         //在日誌中的每日單字數量減少，並記錄單字數量
         studyLogData.LogDatalist[studyLogData.LogDatalist.Count - 1].DailyWordOfNumber --;
         studyLogData.LogDatalist[studyLogData.LogDatalist.Count - 1].WordOfNumber = itemDB.ItemDatalist.Count;
         //寫回日誌
-        string jason2 = JsonUtility.ToJson(studyLogData);
-        File.WriteAllText(Application.dataPath + "/studyLogData.json", jason2);      
+        string json2 = JsonUtility.ToJson(studyLogData);
+        File.WriteAllText(Application.dataPath + "/studyLogData.json", json2);      
     }
 
     int findIndex(int content ,List<int> list) {

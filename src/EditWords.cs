@@ -81,9 +81,9 @@ public class EditWords : MonoBehaviour {
             }
             
             //寫入
-            string jason = JsonUtility.ToJson(itemDB);
+            string json = JsonUtility.ToJson(itemDB);
 
-            File.WriteAllText(Application.dataPath + "/ItemData.json", jason);
+            File.WriteAllText(Application.dataPath + "/ItemData.json", json);
         } else {
             //編輯模式
             isEditing = true;

@@ -42,8 +42,8 @@ public class FirstLoadingData : MonoBehaviour {
 
             // The new entry is saved at once, so a restart on the same day finds it and does not
             // add a second one.
-            string jason = JsonUtility.ToJson(studyLogData);
-            File.WriteAllText(Application.dataPath + "/studyLogData.json", jason);
+            string json = JsonUtility.ToJson(studyLogData);
+            File.WriteAllText(Application.dataPath + "/studyLogData.json", json);
         }
         sNumberOfWords.SetSlider();
 

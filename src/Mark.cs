@@ -25,7 +25,7 @@ public class Mark : MonoBehaviour {
         } else {
             text.text = "";
         }
-        string jason2 = JsonUtility.ToJson(itemDB);
-        File.WriteAllText(Application.dataPath + "/ItemData.json", jason2);    
+        string json = JsonUtility.ToJson(itemDB);
+        File.WriteAllText(Application.dataPath + "/ItemData.json", json);    
     }
 }
