@@ -21,7 +21,7 @@ public class CorrectRateText : MonoBehaviour {
         } else {
             // The rate is correct answers over all answers. For example, 3 correct and 1 wrong
             // give 75.0%.
-            vtext[0].text += ( (float)itemDB.ItemDatalist[Number].TrueAnsChi /( (float)(itemDB.ItemDatalist[Number].TrueAnsChi + itemDB.ItemDatalist[Number].FalseAnsChi) ) * 100 ).ToString("0.0") + "%";
+            vtext[0].text += ( (float)itemDB.ItemDatalist[Number].TrueAnsChi /( itemDB.ItemDatalist[Number].TrueAnsChi + itemDB.ItemDatalist[Number].FalseAnsChi ) * 100 ).ToString("0.0") + "%";
         }
         
         vtext[1].text = "";
@@ -30,7 +30,7 @@ public class CorrectRateText : MonoBehaviour {
         if( itemDB.ItemDatalist[Number].TrueAnsEng + itemDB.ItemDatalist[Number].FalseAnsEng == 0 ) {
             vtext[1].text += "--%";
         } else {
-            vtext[1].text += ( (float)itemDB.ItemDatalist[Number].TrueAnsEng /( (float)(itemDB.ItemDatalist[Number].TrueAnsEng + itemDB.ItemDatalist[Number].FalseAnsEng) ) * 100 ).ToString("0.0") + "%";
+            vtext[1].text += ( (float)itemDB.ItemDatalist[Number].TrueAnsEng /( itemDB.ItemDatalist[Number].TrueAnsEng + itemDB.ItemDatalist[Number].FalseAnsEng ) * 100 ).ToString("0.0") + "%";
         }
     }
 }

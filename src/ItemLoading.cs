@@ -28,7 +28,7 @@ public class ItemLoading : MonoBehaviour {
         } else {
             // The rate is correct answers over all answers in that direction. For example, 3
             // correct and 1 wrong give 75.0%.
-            vtext[0].text +=  ( (float)itemDB.ItemDatalist[Number].TrueAnsChi /( (float)(itemDB.ItemDatalist[Number].TrueAnsChi + itemDB.ItemDatalist[Number].FalseAnsChi) ) * 100 ).ToString("0.0") + "%";
+            vtext[0].text +=  ( (float)itemDB.ItemDatalist[Number].TrueAnsChi /( itemDB.ItemDatalist[Number].TrueAnsChi + itemDB.ItemDatalist[Number].FalseAnsChi ) * 100 ).ToString("0.0") + "%";
         }
         
 
@@ -38,7 +38,7 @@ public class ItemLoading : MonoBehaviour {
         if( itemDB.ItemDatalist[Number].TrueAnsEng + itemDB.ItemDatalist[Number].FalseAnsEng == 0 ) {
             vtext[1].text += "--%";
         } else {
-            vtext[1].text +=  ( (float)itemDB.ItemDatalist[Number].TrueAnsEng /( (float)(itemDB.ItemDatalist[Number].TrueAnsEng + itemDB.ItemDatalist[Number].FalseAnsEng) ) * 100 ).ToString("0.0") + "%";
+            vtext[1].text +=  ( (float)itemDB.ItemDatalist[Number].TrueAnsEng /( itemDB.ItemDatalist[Number].TrueAnsEng + itemDB.ItemDatalist[Number].FalseAnsEng ) * 100 ).ToString("0.0") + "%";
         }
 
         // This also runs CorrectRateText's own formatting of the same figures.

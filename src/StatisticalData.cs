@@ -56,7 +56,7 @@ public class StatisticalData : MonoBehaviour
         else
         {
             // 30 right and 10 wrong gives 75.00%.
-            text[7].text = "答對率:" + (((float)statisticalDataSp.TotalTrueAnswerChi / (float)(statisticalDataSp.TotalTrueAnswerChi + statisticalDataSp.TotalFalseAnswerChi)) * 100).ToString("0.00") + "%";
+            text[7].text = "答對率:" + (((float)statisticalDataSp.TotalTrueAnswerChi / (statisticalDataSp.TotalTrueAnswerChi + statisticalDataSp.TotalFalseAnswerChi)) * 100).ToString("0.00") + "%";
         }
 
        
@@ -80,7 +80,7 @@ public class StatisticalData : MonoBehaviour
         }
         else
         {
-            text[11].text = "答對率:" + (((float)statisticalDataSp.TotalTrueAnswerEng / (float)(statisticalDataSp.TotalTrueAnswerEng + statisticalDataSp.TotalFalseAnswerEng)) * 100).ToString("0.00") + "%";
+            text[11].text = "答對率:" + (((float)statisticalDataSp.TotalTrueAnswerEng / (statisticalDataSp.TotalTrueAnswerEng + statisticalDataSp.TotalFalseAnswerEng)) * 100).ToString("0.00") + "%";
         }
 
         text[12].text = "總答題數:" + statisticalDataSp.PractiseQuestionOfNumberChi.ToString();

@@ -22,7 +22,7 @@ public class EndGameSettlement : MonoBehaviour
     public void Count()
     {
         // 7 right of 10 gives 70.0%.
-        CorrectRate = (float)TrueAnswer / (float)QuestionOfNumber * 100;
+        CorrectRate = (float)TrueAnswer / QuestionOfNumber * 100;
         AverageTimeOneQuestion = this.SpendTime / QuestionOfNumber;
 
         text[0].text = "作答題數 " + QuestionOfNumber.ToString("0");
