@@ -57,7 +57,7 @@ public class Question : MonoBehaviour
         {
             // Slider counts in steps of five, so value 4 gives 20 questions.
             MaxNumberOfQuestion = (int)(numberOfWords.value*5);
-            NumberOfQuestionText.text = 1.ToString() + "/" + MaxNumberOfQuestion.ToString("0");//顯示NumberOfQuestionText
+            NumberOfQuestionText.text = NumberOfQuestion.ToString("0") + "/" + MaxNumberOfQuestion.ToString("0");//顯示NumberOfQuestionText
         }else
         {
             // Practice has no real limit; this large cap only keeps the round from reaching the

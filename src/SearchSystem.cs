@@ -248,7 +248,7 @@ public class SearchSystem : MonoBehaviour
     /// </summary>
     public void SetMark()
     {
-        MarkSignTransform.localPosition = new Vector3(0+120,0+70,0);
+        MarkSignTransform.localPosition = new Vector3(120,70,0);
         MarkAcrive =  true;
         StopAllCoroutines();
         if(inputField.text == "")
@@ -267,7 +267,7 @@ public class SearchSystem : MonoBehaviour
     /// </summary>
     public void SetNotMark()
     {
-        MarkSignTransform.localPosition = new Vector3(0+0,0+70,0);
+        MarkSignTransform.localPosition = new Vector3(0,70,0);
         MarkAcrive =  false;
         StopAllCoroutines();
         if(inputField.text == "")

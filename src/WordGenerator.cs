@@ -23,7 +23,7 @@ public class WordGenerator : MonoBehaviour
         if (Timer <= 0 && itemDB.ItemDatalist.Count > 0)
         {
             text.text = itemDB.ItemDatalist[sDraw.DrawFunction()].EnglishWord;
-            GameObject go = Instantiate(gtext, father);
+            Instantiate(gtext, father);
             // Next word comes 0.5 to 1.2 seconds later.
             Timer = Random.Range(0.5f, 1.2f);
         }
